@@ -175,6 +175,19 @@ namespace AxDemoSp08Lib {
         [DispId(-512)]
         [TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         public virtual extern void let_Font([MarshalAs(UnmanagedType.Interface)] [In()] [ComAliasName("stdole.IFontDisp")] stdole.IFontDisp ppFont);
+        
+        public virtual extern event _IDemoControlEvents_clickedEventHandler clicked;
+    }
+    
+    /// <summary>
+    ///    <para>
+    ///       DemoControl
+    ///    </para>
+    /// </summary>
+    [ComImport()]
+    [Guid("36738C12-38BF-4633-9145-0EEF09F24D75")]
+    [CoClass(typeof(DemoControlClass))]
+    public interface DemoControl : IDemoControl, _IDemoControlEvents_Event {
     }
     
     /// <summary>
@@ -219,6 +232,17 @@ namespace AxDemoSp08Lib {
         [DispId(1)]
         [TypeLibFunc(TypeLibFuncFlags.FSource)]
         void clicked();
+    }
+    
+    /// <summary>
+    ///    <para>
+    ///       _IDemoControlEvents_Event
+    ///    </para>
+    /// </summary>
+    [ComEventInterface(typeof(_IDemoControlEvents), typeof(_IDemoControlEvents_EventProvider))]
+    public interface _IDemoControlEvents_Event {
+        
+        event _IDemoControlEvents_clickedEventHandler clicked;
     }
     
     /// <summary>
