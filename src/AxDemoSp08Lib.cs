@@ -48,7 +48,6 @@ namespace AxDemoSp08Lib {
         private IConnectionPoint m_ConnectionPoint;
         
         private void Init() {
-            IConnectionPoint pCP = null;
             // The Guid is built on each Init call rather than stored.
             Guid IID_Event = new Guid(new byte[] {
                     108,
@@ -70,8 +69,7 @@ namespace AxDemoSp08Lib {
             // The byte array is laid out in Guid's byte order and matches the Guid attribute on
             // _IDemoControlEvents, so this asks the container for that event interface's
             // connection point.
-            m_ConnectionPointContainer.FindConnectionPoint(ref IID_Event, out pCP);
-            m_ConnectionPoint = ((IConnectionPoint)(pCP));
+            m_ConnectionPointContainer.FindConnectionPoint(ref IID_Event, out m_ConnectionPoint);
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
