@@ -114,7 +114,7 @@ namespace AxDemoSp08Lib {
                             // If the same handler was added twice, each add made its own helper
                             // and cookie, so each remove drops one of them.
                             if (((helper.m_clickedDelegate != null) 
-                                        && ((System.Delegate)(helper.m_clickedDelegate)).Equals(handler))) {
+                                        && helper.m_clickedDelegate.Equals(handler))) {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 // Unadvise uses the cookie stored on that helper, so each helper
                                 // must keep the cookie returned by its own Advise call.
